@@ -49,9 +49,9 @@ namespace SuperBrainEat3
         private static int levelSet = 0;
 
         /// <summary>
-        /// Saves only when the score beats the stored high score for the current level set, so
-        /// completing a set with a lower score does not write the completed flag to the file. Sets
-        /// gotHigh either way so the end screen knows whether to show the high score line.
+        /// Keeps the score as the current level set's high score when it beats it, then saves the
+        /// completed flags and high scores either way. Sets gotHigh so the end screen knows whether
+        /// to show the high score line.
         /// </summary>
         public static void persistScore(int score)
         {
@@ -59,25 +59,25 @@ namespace SuperBrainEat3
             {
                 highScore[levelSet] = score;
                 gotHigh = true;
-                // This eight-line layout must match what Main reads back: MAGIC, three completed
-                // flags, three high scores, MAGIC. Changing the order or count here makes the next
-                // load delete the file.
-                string[] lines =
-                        {
-                            ("MAGIC"),
-                            (completed[0] + ""),
-                            (completed[1] + ""),
-                            (completed[2] + ""),
-                            (highScore[0] + ""),
-                            (highScore[1] + ""),
-                            (highScore[2] + ""),
-                            ("MAGIC")};
-                File.WriteAllLines(filePath, lines);
             }
             else
             {
                 gotHigh = false;
             }
+            // This eight-line layout must match what Main reads back: MAGIC, three completed
+            // flags, three high scores, MAGIC. Changing the order or count here makes the next
+            // load delete the file.
+            string[] lines =
+                    {
+                        ("MAGIC"),
+                        (completed[0] + ""),
+                        (completed[1] + ""),
+                        (completed[2] + ""),
+                        (highScore[0] + ""),
+                        (highScore[1] + ""),
+                        (highScore[2] + ""),
+                        ("MAGIC")};
+            File.WriteAllLines(filePath, lines);
         }
 
         public static void play_die()
@@ -140,8 +140,10 @@ namespace SuperBrainEat3
                     }
                     catch
                     {
-                        // Any value that fails to parse throws away the whole file. Values parsed
-                        // before the failure stay in memory for this run.
+                        // Any value that fails to parse throws away the whole file, and the game
+                        // starts with no progress.
+                        completed = new bool[3];
+                        highScore = new int[3];
                         File.Delete(filePath);
                     }
                 }
