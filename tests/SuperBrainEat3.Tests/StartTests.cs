@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace SuperBrainEat3.Tests
@@ -8,11 +10,28 @@ namespace SuperBrainEat3.Tests
 		[Fact]
 		public void SplashTitleChooserAndMusic()
 		{
+			File.Delete("/Documents/score.txt");
 			List<string> output = Game.Run(Game.Wait(72) + Game.Press("Start", "Left", "Right", "Select", "Select"));
 			Assert.Equal(new[] { "jalsanex logo.png", "logo.png \"PRESS START\"", "logo.png", "logo.png \"PRESS START\"",
 				"\"CLASSIC LEVELS\" \"HIGH SCORE: 0\"", "\"PUZZLE LEVELS\" \"HIGH SCORE: 0\"" }, Game.Frames(output));
 			Assert.Equal(new[] { "music bg.mp3 playing", "music bg.mp3 stopped", "music bg.mp3 playing" },
 				output.FindAll(l => l.StartsWith("music")));
+		}
+	
+
+		[Fact]
+		public void FinishingStageOneOfASetLoadsStageTwoAndStartPauses()
+		{
+			// Teleport stage 1: two hearts, each reached through a pad, then back to the player's pad.
+			string[] moves = { "Left", "Up", "Up", "Up", "Right", "Down", "Left", "Left", "Up", "Right", "Right", "Right", "Down", "Down", "Down", "Right", "Right" };
+			string buttons = Game.Press("Start", "Start", "Right", "Right") + "Start\n" + Game.Wait(25)
+				+ string.Concat(moves.Select(m => string.Concat(Enumerable.Repeat(m + "\n", 8)))) + Game.Wait(170) + Game.Press("Start") + Game.Wait(3) + Game.Press("Start");
+			List<string> frames = Game.Frames(Game.Run(buttons));
+			Assert.Contains("\"TELEPORT LEVELS\" \"HIGH SCORE: 0\"", frames);
+			int lv1 = frames.IndexOf("\"0\" \"LV1\"");
+			int lv2 = frames.IndexOf("\"16\" \"LV2\"");
+			Assert.True(lv1 >= 0 && lv2 > lv1, string.Join("\n", frames));
+			Assert.Equal(new[] { "\"16\" \"LV2\" \"PAUSED\"", "\"16\" \"LV2\"" }, frames.Skip(lv2 + 1));
 		}
 	}
 }
