@@ -22,16 +22,17 @@ namespace SuperBrainEat3.Tests
 		[Fact]
 		public void FinishingStageOneOfASetLoadsStageTwoAndStartPauses()
 		{
-			// Teleport stage 1: two hearts, each reached through a pad, then back to the player's pad.
-			string[] moves = { "Left", "Up", "Up", "Up", "Right", "Down", "Left", "Left", "Up", "Right", "Right", "Right", "Down", "Down", "Down", "Right", "Right" };
+			File.Delete("/Documents/score.txt");
+			// Teleport stage 1: three hearts, two of them reached through pads, then back to the player's pad.
+			string[] moves = { "Left", "Up", "Left", "Left", "Left", "Down", "Down", "Up", "Right", "Right", "Down", "Right", "Right", "Up" };
 			string buttons = Game.Press("Start", "Start", "Right", "Right") + "Start\n" + Game.Wait(25)
 				+ string.Concat(moves.Select(m => string.Concat(Enumerable.Repeat(m + "\n", 8)))) + Game.Wait(170) + Game.Press("Start") + Game.Wait(3) + Game.Press("Start");
 			List<string> frames = Game.Frames(Game.Run(buttons));
 			Assert.Contains("\"TELEPORT LEVELS\" \"HIGH SCORE: 0\"", frames);
 			int lv1 = frames.IndexOf("\"0\" \"LV1\"");
-			int lv2 = frames.IndexOf("\"16\" \"LV2\"");
+			int lv2 = frames.IndexOf("\"24\" \"LV2\"");
 			Assert.True(lv1 >= 0 && lv2 > lv1, string.Join("\n", frames));
-			Assert.Equal(new[] { "\"16\" \"LV2\" \"PAUSED\"", "\"16\" \"LV2\"" }, frames.Skip(lv2 + 1));
+			Assert.Equal(new[] { "\"24\" \"LV2\" \"PAUSED\"", "\"24\" \"LV2\"" }, frames.Skip(lv2 + 1));
 		}
 	}
 }
