@@ -14,7 +14,7 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 		public static Director Instance { get; private set; }
 
 		public GL GL { get; private set; }
-		public Scene CurrentScene { get; private set; }
+		private Scene scene;
 
 		private int frame;
 		private string lastFrame;
@@ -31,7 +31,7 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 
 		public void RunWithScene(Scene scene, bool manualLoop)
 		{
-			CurrentScene = scene;
+			this.scene = scene;
 		}
 
 		public void Update()
@@ -46,7 +46,7 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 		{
 			frame++;
 			var parts = new List<string>();
-			foreach (Node n in CurrentScene.Children)
+			foreach (Node n in scene.Children)
 			{
 				if (n is SpriteUV sprite)
 					parts.Add(sprite.TextureInfo.Texture.Name);
@@ -80,7 +80,7 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 	{
 		public Camera Camera { get; } = new Camera();
 		public Vector2 Scale;
-		public readonly List<Node> Children = new List<Node>();
+		internal readonly List<Node> Children = new List<Node>();
 
 		public void AddChild(Node child)
 		{

@@ -32,7 +32,7 @@ namespace Sce.PlayStation.Core.Input
 		public readonly GamePadButton Start = new GamePadButton();
 		public readonly GamePadButton Select = new GamePadButton();
 
-		public void Hold(string[] names)
+		internal void Hold(string[] names)
 		{
 			Left.Set(Array.IndexOf(names, "Left") >= 0);
 			Right.Set(Array.IndexOf(names, "Right") >= 0);
