@@ -123,7 +123,7 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 
 		public FontMap(Font font, string charset, int height)
 		{
-			Texture = new Texture2D(charset.Length * height, height);
+			Texture = new Texture2D();
 			CharPixelHeight = height;
 		}
 	}

@@ -26,10 +26,8 @@ namespace Sce.PlayStation.Core.Graphics
 			Height = BinaryPrimitives.ReadInt32BigEndian(new System.ReadOnlySpan<byte>(png, 20, 4));
 		}
 
-		internal Texture2D(int width, int height)
+		internal Texture2D()
 		{
-			Width = width;
-			Height = height;
 		}
 
 		public void SetFilter(TextureFilterMode mode)
