@@ -490,13 +490,18 @@ namespace SuperBrainEat3
 
         /// <summary>
         /// Reaching levelMax ends the set instead of loading a file, so stage files must exist for
-        /// 1 through levelMax. In that case it returns the current player without respawning
-        /// anyone.
+        /// 1 through levelMax. In that case it keeps the score like a game over does, so the
+        /// game-won screen knows about a new high score, and returns the current player without
+        /// respawning anyone.
         /// </summary>
         public static EntityEngine.Entity loadNextNevel(EntityEngine.World world)
         {
             if (world.stageNumber == world.levelMax)
             {
+                // Main calls this every frame until Start leaves the game-won screen, so the
+                // score is kept only on the first call, or gotHigh would be cleared again.
+                if (!world.compeltedGame)
+                    persistScore(world.getScore());
                 world.compeltedGame = true;
                 world.menu = true;
                 return world.player;

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using EntityEngine;
 using Xunit;
 
@@ -226,12 +227,19 @@ namespace SuperBrainEat3.Tests
 		[Fact]
 		public void AfterTheLastStageTheSetIsCompleted()
 		{
+			File.Delete("/Documents/score.txt");
 			var s = new Stage("#####", "#P.h#", "#####");
 			s.w.stageNumber = s.w.levelMax;
+			s.w.addScore(700);
 			AppMain.loadNextNevel(s.w);
 			Assert.True(s.w.compeltedGame);
 			Assert.True(s.w.menu);
 			Assert.Equal(20, s.w.stageNumber);
+			Assert.Equal("700", File.ReadAllLines("/Documents/score.txt")[4]);
+			AppMain.loadNextNevel(s.w);
+			Assert.True((bool)typeof(AppMain).GetField("gotHigh", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+			typeof(AppMain).GetField("highScore", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new int[3]);
+			File.Delete("/Documents/score.txt");
 		}
 	}
 }
