@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 namespace TiledMax
@@ -28,12 +29,13 @@ namespace TiledMax
 		}
 		
 		/// <summary>
-		/// Default is 1.0, unlike ReadInt's 0.
+		/// Default is 1.0, unlike ReadInt's 0. The value is read with a '.' decimal point, as Tiled
+		/// writes it, whatever the machine's locale.
 		/// </summary>
 		public static double ReadDouble (this XmlNode node, string tag_name, double default_value=1.0)
 		{
 			if (node.Attributes != null)
-				return node.Attributes[tag_name] != null ? Double.Parse (node.Attributes[tag_name].Value) : default_value;
+				return node.Attributes[tag_name] != null ? Double.Parse (node.Attributes[tag_name].Value, CultureInfo.InvariantCulture) : default_value;
 			return default_value;
 		}
 		

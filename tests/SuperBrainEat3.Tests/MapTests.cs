@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Xml;
 using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 using TiledMax;
@@ -41,6 +43,23 @@ namespace SuperBrainEat3.Tests
 			map.setTileId(2, 0, 1, 47);
 			Assert.Equal(47, map.getTileId(2, 0, 1));
 			Assert.Equal(3, map.getTileId(2, 0, 0));
+		}
+
+		[Fact]
+		public void ReadDoubleReadsAPointDecimalUnderACommaLocale()
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<layer opacity=\"0.5\"/>");
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Assert.Equal(0.5, doc.DocumentElement.ReadDouble("opacity"));
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
