@@ -52,12 +52,12 @@ public class GridBehaviour : Behaviour {
 
 		// Tile 27 is passable only when pushing is allowed, so wandering monsters, which use push
 		// true, pass, while the push-target check treats it as solid.
-		if (w.level.getTileId((int)x,(int)y,1) == 27) {
+		if (w.level.getTileId((int)x,(int)y,1) == C.COALS) {
 			return push;
 		}
 		
 		// Tile 13 blocks everything except the player while he holds a key.
-		if (w.level.getTileId((int)x,(int)y,1) == 13 && !( w.hasKey && !autonomous)) {
+		if (w.level.getTileId((int)x,(int)y,1) == C.LOCK && !( w.hasKey && !autonomous)) {
 			return true;
 		}
 		
@@ -66,16 +66,16 @@ public class GridBehaviour : Behaviour {
 	}
 	
 	static bool isDeadly(float x, float y, World w) {
-		return w.level.getTileId((int)x,(int)y,1) == 116;
+		return w.level.getTileId((int)x,(int)y,1) == C.TRAP2;
 	}
 	
 	static bool isDeadlyForMonster(float x, float y, World w) {
-		return w.level.getTileId((int)x,(int)y,1) == 101;
+		return w.level.getTileId((int)x,(int)y,1) == C.DANGER;
 	}
 		
 	static void munch(float x, float y, Entity e, World w) {
-		int monszaerTile =  w.level.getTileId((int)x,(int)y,1);
-		if (monszaerTile == 17 || monszaerTile == 18) {
+		int tileId =  w.level.getTileId((int)x,(int)y,1);
+		if (tileId == C.BRAIN || tileId == C.HEART) {
 			AppMain.play_die();
 			w.level.setTileId((int)x,(int)y,1, 0);
 			w.eat(e);
@@ -83,12 +83,12 @@ public class GridBehaviour : Behaviour {
 			w.eat(e);
 			w.eat(e);
 			w.eat(e);	
-			if (monszaerTile == 18)
+			if (tileId == C.HEART)
 				w.addScore(8);
-			if (monszaerTile == 17)	
+			if (tileId == C.BRAIN)	
 				w.addScore(50);
 		}
-		if (monszaerTile == 17) {	
+		if (tileId == C.BRAIN) {	
 			w.blood(e);
 			w.blood(e);
 			w.blood(e);
@@ -101,7 +101,7 @@ public class GridBehaviour : Behaviour {
 			w.blood(e);
 		}
 		
-		if (monszaerTile == 87) {
+		if (tileId == C.GELB) {
 			AppMain.play_tick();
 			w.level.setTileId((int)x,(int)y,1, 40);
 			w.shots++;
@@ -112,7 +112,7 @@ public class GridBehaviour : Behaviour {
 			w.gelb(e);
 			w.gelb(e);
 		}
-		if (monszaerTile == 103) {
+		if (tileId == C.LILA) {
 			AppMain.play_tick();
 			w.level.setTileId((int)x,(int)y,1, 120);
 			// Grants 300 ticks of invincibility, decremented once per Perform.
@@ -125,7 +125,7 @@ public class GridBehaviour : Behaviour {
 			w.lila(e);
 			w.lila(e);
 		}
-		if (monszaerTile == 12) {
+		if (tileId == C.KEY) {
 			AppMain.play_tick();
 			w.hasKey = true;
 			w.level.setTileId((int)x,(int)y,1,0);
@@ -133,23 +133,23 @@ public class GridBehaviour : Behaviour {
 				w.gold(e);
 			}
 		}
-		if (monszaerTile == 13) {
+		if (tileId == C.LOCK) {
 			AppMain.play_tick();
 			w.level.setTileId((int)x,(int)y,1,0);
 			for( int i = 0; i < 20; i ++ ) {
 				w.gold(e);
 			}
 		}
-		if (monszaerTile == 10) {
+		if (tileId == C.BUTTON) {
 			AppMain.play_tick();
-			w.level.setTileId((int)x,(int)y,1,11);
+			w.level.setTileId((int)x,(int)y,1,C.BUTTON_D);
 			w.resetBlocks();
 		}
 		// Teleport tiles 43–46 scan up to 19 tiles up, left, right or down for exit tile 47; the
 		// return stops further tile handling this step.
-		if (monszaerTile == 43) {
+		if (tileId == C.JUMP_PAD_UP) {
 			for( int i = 0; i < 20; i++ ) {
-				if( w.level.getTileId((int)x, (int)y - i,1) == 47) {
+				if( w.level.getTileId((int)x, (int)y - i,1) == C.JUMP_DEST) {
 					e.y = e.y - i;
 					e.ty = e.y;
 					for( int j = 0; j < 30; j ++ ) {
@@ -160,9 +160,9 @@ public class GridBehaviour : Behaviour {
 				}
 			}
 		}
-		if (monszaerTile == 44) {
+		if (tileId == C.JUMP_PAD_LEFT) {
 			for( int i = 0; i < 20; i++ ) {
-				if( w.level.getTileId((int)x - i, (int)y,1) == 47) {
+				if( w.level.getTileId((int)x - i, (int)y,1) == C.JUMP_DEST) {
 					e.x = e.x - i;
 					e.tx = e.x;
 					for( int j = 0; j < 30; j ++ ) {
@@ -173,9 +173,9 @@ public class GridBehaviour : Behaviour {
 				}
 			}
 		}
-		if (monszaerTile == 45) {
+		if (tileId == C.JUMP_PAD_RIGHT) {
 			for( int i = 0; i < 20; i++ ) {
-				if( w.level.getTileId((int)x + i, (int)y,1) == 47) {
+				if( w.level.getTileId((int)x + i, (int)y,1) == C.JUMP_DEST) {
 					e.x = e.x + i;
 					e.tx = e.x;
 					for( int j = 0; j < 30; j ++ ) {
@@ -186,9 +186,9 @@ public class GridBehaviour : Behaviour {
 				}
 			}
 		}
-		if (monszaerTile == 46) {
+		if (tileId == C.JUMP_PAD_DOWN) {
 			for( int i = 0; i < 20; i++ ) {
-				if( w.level.getTileId((int)x, (int)y + i,1) == 47) {
+				if( w.level.getTileId((int)x, (int)y + i,1) == C.JUMP_DEST) {
 					e.y = e.y + i;
 					e.ty = e.y;
 					for( int j = 0; j < 30; j ++ ) {

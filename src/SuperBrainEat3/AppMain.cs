@@ -563,7 +563,7 @@ namespace SuperBrainEat3
                     // Tile ids are read from layer 1 only, so entity markers must be placed on
                     // that layer in the level files.
                     int r = w.level.getTileId(x, y, 1);
-                    if (r == 25)
+                    if (r == C.MARKER)
                     {
                         EntityEngine.Entity e = new EntityEngine.Entity();
 
@@ -584,7 +584,7 @@ namespace SuperBrainEat3
 
                         w.guys.Add(e);
                     }
-                    if (r == 55)
+                    if (r == C.PAD_B)
                     {
                         EntityEngine.Entity e = new EntityEngine.Entity();
                         e.addBehaviour(new EntityEngine.GridBehaviour(true));
@@ -605,7 +605,7 @@ namespace SuperBrainEat3
                         w.guys.Add(e);
                         control = e;
                     }
-                    if (r == 71)
+                    if (r == C.PAD_R)
                     {
                         EntityEngine.Entity e = new EntityEngine.Entity();
                         e.addBehaviour(new EntityEngine.GridBehaviour());
