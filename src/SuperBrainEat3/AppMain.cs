@@ -193,17 +193,12 @@ namespace SuperBrainEat3
             // Scales the fixed 640x384 layout to the real viewport, so all drawing code can work
             // in offscreen pixels. For example, a 960x544 viewport gives a scale of 1.5 by about
             // 1.42.
-            curr_scene.Scale = new Vector2((float)width / (float)offscreenWidth, (float)height / (float)offscreenHeight);
+            curr_scene.Scale = new Vector2((float)width / offscreenWidth, (float)height / offscreenHeight);
             
-            TiledMax.Map m = TiledMax.Map.Open("/Application/resources/level01.tmx");
-
             EntityEngine.World w = new EntityEngine.World();
 
-            w.level = m;
+            w.level = TiledMax.Map.Open("/Application/resources/level01.tmx");
             w.sprites = sprites;
-
-            // The world keeps its own reference to the map, so this local is no longer needed.
-            m = null;
 
             bool pressed = false;
 
@@ -366,7 +361,7 @@ namespace SuperBrainEat3
                     //tiledmap draw, not optimal, but illustrates how tile coords, map xy, and screenpxcoords work
                     //Determine mapx and mapy
                     int mapx = (int)Math.Min(Math.Max(player.x - 5, 0), w.level.Width - tile_w);
-                    int mapy = (int)Math.Min(Math.Max(player.y - 3, 0), w.level.Height - 6);
+                    int mapy = (int)Math.Min(Math.Max(player.y - 3, 0), w.level.Height - tile_h);
 
 
                     //Calculate pixel offset
@@ -376,8 +371,8 @@ namespace SuperBrainEat3
                     // Draws one extra column and row so partly visible tiles at the right and
                     // bottom are filled. Layer 0 is drawn before layer 1 so the upper layer ends
                     // up on top.
-                    w.level.rawdraw(-w.xoffset, -w.yoffset, 0, l2, mapx, mapy, mapx + tile_w + 1, mapy + 6 + 1); // the last +1 for partial tiles 
-                    w.level.rawdraw(-w.xoffset, -w.yoffset, 1, l2, mapx, mapy, mapx + tile_w + 1, mapy + 6 + 1);
+                    w.level.rawdraw(-w.xoffset, -w.yoffset, 0, l2, mapx, mapy, mapx + tile_w + 1, mapy + tile_h + 1); // the last +1 for partial tiles 
+                    w.level.rawdraw(-w.xoffset, -w.yoffset, 1, l2, mapx, mapy, mapx + tile_w + 1, mapy + tile_h + 1);
 
                     EntityEngine.Entity.drawAll(w.guys, w);
                     EntityEngine.Entity.drawAll(w.inert, w);
@@ -533,15 +528,15 @@ namespace SuperBrainEat3
             // are not shown in full.
             for (int i = 0; i < Math.Min(8, w.lives); i++)
             {
-                drawTile(i * 16, 0, AppMain.tile_s, tile_s, 0, 2, w.spriteList);
+                drawTile(i * 16, 0, tile_s, tile_s, 0, 2, w.spriteList);
             }
             for (int i = 0; i < Math.Min(8, w.shots); i++)
             {
-                drawTile(offscreenWidth - i * 16 - tile_s, 0, AppMain.tile_s, tile_s, 6, 5, w.spriteList);
+                drawTile(offscreenWidth - i * 16 - tile_s, 0, tile_s, tile_s, 6, 5, w.spriteList);
             }
 
-            th.drawCenter(("" + w.getScore()), 352, 384, Vector4.One, s);
-            th.drawStringTopLeft("LV" + w.stageNumber, 8, 384 - th.height, Vector4.One, s);
+            th.drawCenter(("" + w.getScore()), 352, offscreenHeight, Vector4.One, s);
+            th.drawStringTopLeft("LV" + w.stageNumber, 8, offscreenHeight - th.height, Vector4.One, s);
         }
 
         /// <summary>
@@ -644,7 +639,7 @@ namespace SuperBrainEat3
         {
             // Scales the logo to a fixed height of 288 and keeps its aspect ratio, then centres it
             // across the 640 width. For example, a 2:1 texture becomes 576 wide at x 32.
-            float finalWidth = ((float)tex.Texture.Width / (float)tex.Texture.Height) * 288;
+            float finalWidth = ((float)tex.Texture.Width / tex.Texture.Height) * 288;
             float x = (offscreenWidth - finalWidth) / 2;
             float y = 48;
             float width = finalWidth;

@@ -32,7 +32,7 @@ namespace SuperBrainEat3
 			Label l = new Label (s, fm);
 			// Converts a top-down y into the scene's bottom-up space, assuming a 384-pixel-high
 			// screen; e.g. y=0 gives 384-0-32=352.
-			l.Position = new Vector2((float)x, 384.0f-(float)y - height);
+			l.Position = new Vector2(x, AppMain.offscreenHeight - y - height);
 			l.Color = col;
 			scene.AddChild (l, 2);
 		}
@@ -41,7 +41,7 @@ namespace SuperBrainEat3
 		{
 			Label l = new Label (s, fm);
 			// Only characters in the FontMap set render; x is shifted left by half the text width.
-			l.Position = new Vector2((float)(x-f.GetTextWidth(s)/2), 384.0f-(float)(y - fm.CharPixelHeight) - height);
+			l.Position = new Vector2(x-f.GetTextWidth(s)/2, AppMain.offscreenHeight-(y - fm.CharPixelHeight) - height);
 			l.Color = col;
 			scene.AddChild (l, 2);
 		}
