@@ -33,7 +33,7 @@ public class AnimatedLongSpriteRenderer : Renderer {
 
 		// Y is flipped for a bottom-up screen 384 pixels high, and sheet row is counted from the
 		// bottom of a 16-row sheet.
-		RawSpriteTile tile = new RawSpriteTile(new Sce.PlayStation.HighLevel.GameEngine2D.Base.TRS(new Bounds2(new Vector2(x_screen,320 - y_screen), new Vector2(x_screen + 64, 384 - y_screen))) ,
+		RawSpriteTile tile = new RawSpriteTile(new TRS(new Bounds2(new Vector2(x_screen,320 - y_screen), new Vector2(x_screen + 64, 384 - y_screen))) ,
 			new Vector2i(tilex, 15 - tiley),
 			false,
 			false);
@@ -54,7 +54,7 @@ public class AnimatedLongSpriteRenderer : Renderer {
 			y_screen = Math.Max(0, y_screen);
 			x_screen -= 32;
 			y_screen -= 32;
-			tile = new RawSpriteTile(new Sce.PlayStation.HighLevel.GameEngine2D.Base.TRS(new Bounds2(new Vector2(x_screen,320 - y_screen), new Vector2(x_screen + 64, 384 - y_screen))) ,
+			tile = new RawSpriteTile(new TRS(new Bounds2(new Vector2(x_screen,320 - y_screen), new Vector2(x_screen + 64, 384 - y_screen))) ,
 				new Vector2i(5, 9),
 				false,
 				false);

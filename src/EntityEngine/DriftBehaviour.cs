@@ -20,8 +20,8 @@ namespace EntityEngine
 			e.y+=r.Next(3 )-1;
 			        
 			// Circular sway of radius up to 5, phased by foffset. The int cast truncates.
-			e.x+=(int)(Math.Sin((e.foffset + w.floater / 5f)) * 5);
-			e.y+=(int)(Math.Cos((e.foffset + w.floater / 5f)) * 5);
+			e.x+=(int)(Math.Sin(e.foffset + w.floater / 5f) * 5);
+			e.y+=(int)(Math.Cos(e.foffset + w.floater / 5f) * 5);
 			
 		}
 	}

@@ -102,20 +102,20 @@ public class World {
 		// In menus only edge presses are read so one push moves one step; in play, held directions
 		// keep moving tile by tile.
 		if( menu ) {
-			start = Sce.PlayStation.HighLevel.GameEngine2D.Base.Input2.GamePad0.Start.Press;
-			left = Sce.PlayStation.HighLevel.GameEngine2D.Base.Input2.GamePad0.Left.Press;
-			right = Sce.PlayStation.HighLevel.GameEngine2D.Base.Input2.GamePad0.Right.Press;
+			start = Input2.GamePad0.Start.Press;
+			left = Input2.GamePad0.Left.Press;
+			right = Input2.GamePad0.Right.Press;
 		} else {
 			
-			start = Sce.PlayStation.HighLevel.GameEngine2D.Base.Input2.GamePad0.Start.Press;
-			left = Sce.PlayStation.HighLevel.GameEngine2D.Base.Input2.GamePad0.Left.Down;
-			right = Sce.PlayStation.HighLevel.GameEngine2D.Base.Input2.GamePad0.Right.Down;
-			up = Sce.PlayStation.HighLevel.GameEngine2D.Base.Input2.GamePad0.Up.Down;
-			down = Sce.PlayStation.HighLevel.GameEngine2D.Base.Input2.GamePad0.Down.Down;
-			jump = Sce.PlayStation.HighLevel.GameEngine2D.Base.Input2.GamePad0.Cross.Press;
-			jumpRelease = Sce.PlayStation.HighLevel.GameEngine2D.Base.Input2.GamePad0.Cross.Release;
-			fire = Sce.PlayStation.HighLevel.GameEngine2D.Base.Input2.GamePad0.Cross.Press;
-			fire2 = Sce.PlayStation.HighLevel.GameEngine2D.Base.Input2.GamePad0.Square.Press;
+			start = Input2.GamePad0.Start.Press;
+			left = Input2.GamePad0.Left.Down;
+			right = Input2.GamePad0.Right.Down;
+			up = Input2.GamePad0.Up.Down;
+			down = Input2.GamePad0.Down.Down;
+			jump = Input2.GamePad0.Cross.Press;
+			jumpRelease = Input2.GamePad0.Cross.Release;
+			fire = Input2.GamePad0.Cross.Press;
+			fire2 = Input2.GamePad0.Square.Press;
 		}
 		
 		// New entities created during updates are queued and merged only after both lists are
@@ -164,7 +164,7 @@ public class World {
 		e.tilex = 2 + r.Next(1);
 		e.frameMax = 2;
 		e.addBehaviour(new BounceBehaviour());
-		e.addRenderer(new SmallSpriteRenderer((44) + r.Next(20),(44) + r.Next(20) ));
+		e.addRenderer(new SmallSpriteRenderer(44 + r.Next(20), 44 + r.Next(20)));
 		e.addBehaviour(new TimeOutBehvaiour(100));
 		toBeAddedToInert.Add(e);
 	}
@@ -183,7 +183,7 @@ public class World {
 		e.frameMax = 1;
 		e.addBehaviour(new BounceBehaviour());
 		int size = 20 + r.Next(30);
-		e.addRenderer(new SmallSpriteRenderer((size),(size)));
+		e.addRenderer(new SmallSpriteRenderer(size, size));
 		e.addBehaviour(new TimeOutBehvaiour(50));
 		toBeAddedToInert.Add(e);
 	}
@@ -202,7 +202,7 @@ public class World {
 		e.frameMax = 1;
 		e.addBehaviour(new BounceBehaviour());
 		int size = 20 + r.Next(30);
-		e.addRenderer(new SmallSpriteRenderer((size),(size)));
+		e.addRenderer(new SmallSpriteRenderer(size, size));
 		e.addBehaviour(new TimeOutBehvaiour(50));
 		toBeAddedToInert.Add(e);
 	}
@@ -221,7 +221,7 @@ public class World {
 		e.frameMax = 1;
 		e.addBehaviour(new BounceBehaviour());
 		int size = 20 + r.Next(30);
-		e.addRenderer(new SmallSpriteRenderer((size),(size)));
+		e.addRenderer(new SmallSpriteRenderer(size, size));
 		e.addBehaviour(new TimeOutBehvaiour(50));
 		toBeAddedToInert.Add(e);
 	}
@@ -239,7 +239,7 @@ public class World {
 		e.frameMax = 1;
 		e.addBehaviour(new VeclocityBehaviour(false));
 		int size = 10 + r.Next(10);
-		e.addRenderer(new SmallSpriteRenderer((size),(size)));
+		e.addRenderer(new SmallSpriteRenderer(size, size));
 		e.addBehaviour(new TimeOutBehvaiour(50));
 		toBeAddedToInert.Add(e);
 	}
@@ -258,7 +258,7 @@ public class World {
 		e.frameMax = 1;
 		e.addBehaviour(new BounceBehaviour());
 		int size = 20 + r.Next(30);
-		e.addRenderer(new SmallSpriteRenderer((size),(size)));
+		e.addRenderer(new SmallSpriteRenderer(size, size));
 		e.addBehaviour(new TimeOutBehvaiour(50));
 		toBeAddedToInert.Add(e);
 	}
@@ -277,7 +277,7 @@ public class World {
 		e.frameMax = 1;
 		e.addBehaviour(new BounceBehaviour());
 		int size = 64;
-		SmallSpriteRenderer renderer = new SmallSpriteRenderer((size),(size));
+		SmallSpriteRenderer renderer = new SmallSpriteRenderer(size, size);
 		renderer.shrink = false;
 		e.addRenderer(renderer);
 		e.addBehaviour(new TimeOutBehvaiour(80));
@@ -300,7 +300,7 @@ public class World {
 		e.frameMax = 1;
 		e.addBehaviour(new BounceBehaviour());
 		int size = 5 + r.Next(20);
-		e.addRenderer(new SmallSpriteRenderer((size),(size)));
+		e.addRenderer(new SmallSpriteRenderer(size, size));
 		e.addBehaviour(new TimeOutBehvaiour(50));
 		toBeAddedToInert.Add(e);
 	}
@@ -386,7 +386,7 @@ public class World {
 		e.frameMax = 2;
 		e.addBehaviour(new BounceBehaviour());
 		int size = 8 + r.Next(2);
-		e.addRenderer(new SmallSpriteRenderer((size),(size)));
+		e.addRenderer(new SmallSpriteRenderer(size, size));
 		e.addBehaviour(new TimeOutBehvaiour(100));
 		toBeAddedToInert.Add(e);
 		
@@ -403,7 +403,7 @@ public class World {
 		p.frameMax = 2;
 		p.addBehaviour(new BounceBehaviour());
 		size = 30 + r.Next(10);
-		p.addRenderer(new SmallSpriteRenderer((size),(size)));
+		p.addRenderer(new SmallSpriteRenderer(size, size));
 		p.addBehaviour(new TimeOutBehvaiour(100));
 		// The second, larger particle goes to guys instead of inert.
 		toBeAddedToGuys.Add(p);

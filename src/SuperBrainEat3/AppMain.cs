@@ -69,14 +69,14 @@ namespace SuperBrainEat3
             // load delete the file.
             string[] lines =
                     {
-                        ("MAGIC"),
-                        (completed[0] + ""),
-                        (completed[1] + ""),
-                        (completed[2] + ""),
-                        (highScore[0] + ""),
-                        (highScore[1] + ""),
-                        (highScore[2] + ""),
-                        ("MAGIC")};
+                        "MAGIC",
+                        completed[0] + "",
+                        completed[1] + "",
+                        completed[2] + "",
+                        highScore[0] + "",
+                        highScore[1] + "",
+                        highScore[2] + "",
+                        "MAGIC"};
             File.WriteAllLines(filePath, lines);
         }
 
@@ -535,7 +535,7 @@ namespace SuperBrainEat3
                 drawTile(offscreenWidth - i * 16 - tile_s, 0, tile_s, tile_s, 6, 5, w.spriteList);
             }
 
-            th.drawCenter(("" + w.getScore()), 352, offscreenHeight, Vector4.One, s);
+            th.drawCenter("" + w.getScore(), 352, offscreenHeight, Vector4.One, s);
             th.drawStringTopLeft("LV" + w.stageNumber, 8, offscreenHeight - th.height, Vector4.One, s);
         }
 
