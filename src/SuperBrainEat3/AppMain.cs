@@ -645,10 +645,10 @@ namespace SuperBrainEat3
             float width = finalWidth;
             float height = 288;
 
-            SpriteUV spriteGround = new SpriteUV { TextureInfo = tex };
-            spriteGround.Quad = new TRS(new Bounds2(new Vector2(0, 0), new Vector2(width, height)));
-            spriteGround.Position = new Vector2(x, y);
-            scene.AddChild(spriteGround);
+            SpriteUV sprite = new SpriteUV { TextureInfo = tex };
+            sprite.Quad = new TRS(new Bounds2(new Vector2(0, 0), new Vector2(width, height)));
+            sprite.Position = new Vector2(x, y);
+            scene.AddChild(sprite);
         }
 
         private static void drawFullScreen(Scene scene, TextureInfo tex)
@@ -658,10 +658,10 @@ namespace SuperBrainEat3
             int width = offscreenWidth - x * 2;
             int height = offscreenHeight - y * 2;
 
-            SpriteUV spriteGround = new SpriteUV { TextureInfo = tex };
-            spriteGround.Quad = new TRS(new Bounds2(new Vector2(0, 0), new Vector2(width, height)));
-            spriteGround.Position = new Vector2(x, y);
-            scene.AddChild(spriteGround);
+            SpriteUV sprite = new SpriteUV { TextureInfo = tex };
+            sprite.Quad = new TRS(new Bounds2(new Vector2(0, 0), new Vector2(width, height)));
+            sprite.Position = new Vector2(x, y);
+            scene.AddChild(sprite);
         }
     }
 }
