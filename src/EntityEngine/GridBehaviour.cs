@@ -50,8 +50,8 @@ public class GridBehaviour : Behaviour {
 			}
 		}
 
-		// Tile 27 is passable only when pushing is allowed, so wandering monsters, which use push
-		// true, pass, while the push-target check treats it as solid.
+		// Coals are solid when pushing is allowed, so the player and wandering monsters, which use
+		// push true, stop at them, while the push-target check lets a block onto them.
 		if (w.level.getTileId((int)x,(int)y,1) == C.COALS) {
 			return push;
 		}
